@@ -47,9 +47,10 @@ namespace ZALRARIA
             // Use a "system level" folder which is private for this system and accessible to all users.
             // Ensure the folder exists.
             string systemLocalDataFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-            // For example "C:\ProgramData\IntelligentAppliance\". The trailing backslash matters
+            // For example "/usr/share/IntelligentAppliance/" on Linux or
+            // "C:\ProgramData\IntelligentAppliance\" on Windows. The trailing separator matters
             // because the dictionary path from settings is appended to it directly.
-            string sharedDataFolder = string.Format(@"{0}\{1}\", systemLocalDataFolder, @"IntelligentAppliance");
+            string sharedDataFolder = Path.Combine(systemLocalDataFolder, @"IntelligentAppliance") + Path.DirectorySeparatorChar;
             iaDeviceMapFilePath = CheckDir(sharedDataFolder);
         }
         static string CheckDir(string dir)
