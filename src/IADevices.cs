@@ -483,13 +483,12 @@ namespace ZALRARIA
             // devices.
             if (autoMaxAddresses > 0)
             {
-                foreach (IADevice dev in Devices.Values)
+                // The scan adds the modules it finds to Devices, so it runs over a copy.
+                foreach (IADevice dev in Devices.Values.ToList())
                 {
                     if (dev.IsComPort || dev.Interface == IADevice.DeviceTypes.Ethernet)
                     {
                         dev.rangeFrom = 0; dev.rangeTo = autoMaxAddresses;
-                        // detectAttachedSync only scans COM ports, so Ethernet devices pass
-                        // through here without a scan.
                         detectAttachedSync(dev); //auto detect and wait
                     }
                 }
@@ -1137,9 +1136,9 @@ namespace ZALRARIA
             string szCom = "";
             string uID = "";
             IAError iaErr = IAError.IA_OK;
-            // Only COM ports are scanned; for anything else the method just clears the lock and
-            // returns IA_OK.
-            if (iadev.IsComPort && !iadev.isCOMLocked)
+            // COM ports and Ethernet devices are scanned; for anything else the method just
+            // clears the lock and returns IA_OK.
+            if ((iadev.IsComPort || iadev.Interface == IADevice.DeviceTypes.Ethernet) && !iadev.isCOMLocked)
             {
                 iadev.isCOMLocked = true;
                 for (int caraAddress = iadev.rangeFrom; caraAddress <= iadev.rangeTo; caraAddress++)

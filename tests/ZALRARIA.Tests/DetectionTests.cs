@@ -87,6 +87,18 @@ namespace ZALRARIA.Tests
         }
 
         [Fact]
+        public void DetectAllDevicesFindsEveryModuleOnTheEthernetUnitAndTheUsbPort()
+        {
+            IADevices devices = new IADevices();
+            Assert.Equal(IAError.IA_OK, devices.DetectAllDevices());
+            foreach (string id in new[] { "127.0.0.1_01_IA_3116", "127.0.0.1_04_IA_2142", "COM5_00_IA_1622", "COM5_03_IA_3340" })
+            {
+                Assert.True(devices.Devices.ContainsKey(id), id);
+                Assert.True(devices.Devices[id].CheckResponsive(), id);
+            }
+        }
+
+        [Fact]
         public void StoppedScanEndsEarlyAndFreesThePort()
         {
             IADevices devices = new IADevices();
