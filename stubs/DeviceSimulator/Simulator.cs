@@ -9,6 +9,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.IO.Ports;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -97,15 +98,7 @@ namespace DeviceSimulator
                 m_Modules.Add(module);
             }
 
-            List<string> places = new List<string>();
-            foreach (SimulatedModule module in m_Modules)
-            {
-                if (!places.Contains(module.Place))
-                {
-                    places.Add(module.Place);
-                }
-            }
-            foreach (string place in places)
+            foreach (string place in m_Modules.Select(m => m.Place).Distinct())
             {
                 if (place == Ethernet)
                 {
@@ -184,7 +177,7 @@ namespace DeviceSimulator
             {
                 byte[] request = Encoding.ASCII.GetBytes(string.Format("?{0:X2}0\r", module.Address));
                 client.GetStream().Write(request, 0, request.Length);
-                client.GetStream().Read(new byte[100], 0, 100);
+                client.GetStream().ReadByte();
             }
         }
 
@@ -250,7 +243,7 @@ namespace DeviceSimulator
 
         private string Answer(string place, string request)
         {
-            foreach (SimulatedModule module in m_Modules.ToArray())
+            foreach (SimulatedModule module in m_Modules)
             {
                 if (request != "" && module.Place == place)
                 {
