@@ -178,8 +178,8 @@ namespace ZALRARIA
         internal bool isCOMLocked = false;
         /// <summary>
         /// Holds port names (for example "COM3") or IP strings that have a transfer in progress. A
-        /// second caller gets IA_ERROR_DEVICE_BUSY at once instead of waiting. List&lt;string&gt;
-        /// is not synchronised, so the check and the Add are not atomic across threads.
+        /// second caller gets IA_ERROR_DEVICE_BUSY at once instead of waiting. The check and the Add
+        /// are made under a lock on the list, so that they are atomic across threads.
         /// </summary>
         private static List<string> commincationLock;
 
@@ -248,12 +248,10 @@ namespace ZALRARIA
             }
             set
             {
-                // Only a name containing "COM" starts initialisation here. A module name set
-                // through this setter leaves the capabilities and commands as they were.
                 m_Name = value;
 
                 // once the name has been set - refresh the device capablities
-                if (m_Name != null && m_Name.IndexOf("COM") >= 0)
+                if (m_Name != null && m_Name != "")
                 {
                     IADeviceInit(m_Name);
                 }
@@ -696,16 +694,22 @@ namespace ZALRARIA
                         break;
 
                     // Check for concurrent access to serial port!!!!!!!
-                    if (commincationLock.Contains(baseCommPort))
+                    lock (commincationLock)
                     {
-                        err = IAError.IA_ERROR_DEVICE_BUSY;
-                        break;
+                        if (commincationLock.Contains(baseCommPort))
+                        {
+                            err = IAError.IA_ERROR_DEVICE_BUSY;
+                            break;
+                        }
+                        // The Remove must follow the transfer on every path. sendReceiveSerial
+                        // catches its own exceptions, so this Remove is reached.
+                        commincationLock.Add(baseCommPort);
                     }
-                    // The Remove must follow the transfer on every path. sendReceiveSerial catches
-                    // its own exceptions, so this Remove is reached.
-                    commincationLock.Add(baseCommPort);
                     err = sendReceiveSerial(sOut, Timeout, out response);
-                    commincationLock.Remove(baseCommPort);
+                    lock (commincationLock)
+                    {
+                        commincationLock.Remove(baseCommPort);
+                    }
 
                     break;
                 default:
@@ -744,6 +748,9 @@ namespace ZALRARIA
                         if (fullCommand != "")
                         {
                             err = sendReceiveTcp(Address, fullCommand, Timeout, out response);
+                            // No reply within the wait is a timeout, not a success.
+                            if (err == IAError.IA_OK && response == "")
+                                err = IAError.IA_ERROR_DEVICE_TIMEOUT;
                         }
                     }
                     break;
@@ -764,17 +771,30 @@ namespace ZALRARIA
                                 baseCommPort = "XXX";
 
 
-                            if (commincationLock.Contains(baseCommPort))
+                            lock (commincationLock)
                             {
-                                err = IAError.IA_ERROR_DEVICE_BUSY;
-                                break;
+                                if (commincationLock.Contains(baseCommPort))
+                                {
+                                    err = IAError.IA_ERROR_DEVICE_BUSY;
+                                    break;
+                                }
+                                commincationLock.Add(baseCommPort);
                             }
-                            commincationLock.Add(baseCommPort);
                             err = sendReceiveSerial(fullCommand, Timeout, out response);
-                            commincationLock.Remove(baseCommPort);
+                            lock (commincationLock)
+                            {
+                                commincationLock.Remove(baseCommPort);
+                            }
+                            // No reply within the polls, or no open port, is a timeout, not a
+                            // success.
+                            if (err == IAError.IA_OK && response == "")
+                                err = IAError.IA_ERROR_DEVICE_TIMEOUT;
 
                         }
                     }
+                    break;
+                default:
+                    err = IAError.IA_ERROR_DEVICE_INTERFACE_NOT_SUPPORTED;
                     break;
             }
 
@@ -1633,13 +1653,16 @@ namespace ZALRARIA
             int tryCount = 0;
             response = "";
 
-            if (commincationLock.Contains(ip))
+            lock (commincationLock)
             {
-                err = IAError.IA_ERROR_DEVICE_BUSY;
-                return err;
-            }
+                if (commincationLock.Contains(ip))
+                {
+                    err = IAError.IA_ERROR_DEVICE_BUSY;
+                    return err;
+                }
 
-            commincationLock.Add(ip);
+                commincationLock.Add(ip);
+            }
 
             do
             {
@@ -1697,12 +1720,15 @@ namespace ZALRARIA
                         }
                         catch (IOException sockEx)
                         {
-                            // Only IOExceptions whose inner exception mentions a timeout set an
-                            // error. Any other IOException leaves err at IA_OK and ends the
-                            // retries.
+                            // An IOException whose inner exception mentions a timeout is a
+                            // timeout; any other is an unknown error. Both are retried.
                             if (sockEx.InnerException.ToString().IndexOf("imeout") >= 0)
                             {
                                 err = IAError.IA_ERROR_DEVICE_TIMEOUT;
+                            }
+                            else
+                            {
+                                err = IAError.IA_ERROR_UNKNOWN;
                             }
                         }
                         catch (Exception)
@@ -1727,7 +1753,10 @@ namespace ZALRARIA
                 }
             } while (tryCount < 5 && err != IAError.IA_OK);
 
-            commincationLock.Remove(ip);
+            lock (commincationLock)
+            {
+                commincationLock.Remove(ip);
+            }
             return err;
         }
 

@@ -2475,7 +2475,7 @@ namespace ZALRARIA
 
             IAMode mode37 = new IAMode();
             mode37.DIChannelCount = 3;
-            mode37.DOChannelCount = 3;
+            mode37.DOChannelCount = 2;
             mode37.AIChannelCount = 0;
             mode37.AOChannelCount = 0;
             mode37.CNChannelCount = 0;

@@ -29,6 +29,7 @@ namespace ZALRARIA
         private bool deviceMapLoaded;
         private string iaDeviceMapFilePath = "";
         private int position = -1;
+        private readonly object devicesLock = new object(); //held while Devices is read or changed
 
         /// <summary>
         /// Constructor of device manager
@@ -110,13 +111,16 @@ namespace ZALRARIA
         {
             if (Devices != null)
             {
-                for (int i = 0; i < Devices.Count; i++)
+                lock (devicesLock)
                 {
-                    // This is a linear scan over the values, although the dictionary is keyed by
-                    // UniqueID.
-                    if (Devices.Values.ElementAt(i).UniqueID == uniqueID)
+                    for (int i = 0; i < Devices.Count; i++)
                     {
-                        return Devices.Values.ElementAt(i);
+                        // This is a linear scan over the values, although the dictionary is keyed by
+                        // UniqueID.
+                        if (Devices.Values.ElementAt(i).UniqueID == uniqueID)
+                        {
+                            return Devices.Values.ElementAt(i);
+                        }
                     }
                 }
             }
@@ -137,14 +141,17 @@ namespace ZALRARIA
             IAError iaErr = IAError.IA_OK;
             if (Devices != null)
             {
-                for (int i = 0; i < Devices.Count; i++)
+                lock (devicesLock)
                 {
-                    if (Devices.Values.ElementAt(i).UniqueID == uniqueID)
+                    for (int i = 0; i < Devices.Count; i++)
                     {
-                        // The removal uses the key, so it only takes effect when the key equals
-                        // the device's UniqueID.
-                        Devices.Remove(uniqueID);
-                        return iaErr;
+                        if (Devices.Values.ElementAt(i).UniqueID == uniqueID)
+                        {
+                            // The removal uses the key, so it only takes effect when the key equals
+                            // the device's UniqueID.
+                            Devices.Remove(uniqueID);
+                            return iaErr;
+                        }
                     }
                 }
             }
@@ -201,7 +208,7 @@ namespace ZALRARIA
         /// <returns>The TCP device's name</returns>
         string GetTCPDeviceName(string ip, ref int iAddress)
         {
-            TcpClient tc = new TcpClient(ip, 23);
+            using TcpClient tc = new TcpClient(ip, 23);
             String resp = "";
             int i = 0;
             NetworkStream ns = tc.GetStream();
@@ -239,17 +246,20 @@ namespace ZALRARIA
         public IAError SendReceive(string deviceUniqueID, string sOut, ref string response)
         {
             IAError iaErrorCode = IAError.IA_OK;
-            if (Devices.ContainsKey(deviceUniqueID))
+            lock (devicesLock)
             {
-                iaErrorCode = Devices[deviceUniqueID].SendReceive(sOut, ref response);
-            }
-            else
-            {
-                iaErrorCode = IAError.IA_ERROR_DEVICE_UNIQUEID_NOT_LISTED;
+                if (Devices.ContainsKey(deviceUniqueID))
+                {
+                    iaErrorCode = Devices[deviceUniqueID].SendReceive(sOut, ref response);
+                }
+                else
+                {
+                    iaErrorCode = IAError.IA_ERROR_DEVICE_UNIQUEID_NOT_LISTED;
+                }
             }
 
-            // An empty response always overrides the result code, including the not-listed code.
-            if (response == "")
+            // An empty response from a listed device overrides the result code.
+            if (response == "" && iaErrorCode != IAError.IA_ERROR_DEVICE_UNIQUEID_NOT_LISTED)
             {
                 iaErrorCode = IAError.IA_ERROR_DEVICE_TIMEOUT;
             }
@@ -295,11 +305,14 @@ namespace ZALRARIA
         {
             XmlSerializerHelper<IASerializeDeviceMap> helper = new
                     XmlSerializerHelper<IASerializeDeviceMap>();
-            IASerializeDeviceMap iaDs = new IASerializeDeviceMap(Devices);
+            lock (devicesLock)
+            {
+                IASerializeDeviceMap iaDs = new IASerializeDeviceMap(Devices);
 
-            // The file name is relative, so it resolves against the current directory, not against
-            // iaDeviceMapFilePath.
-            helper.Save(iaDeviceMapFileName, iaDs);
+                // The file name is relative, so it resolves against the current directory, not against
+                // iaDeviceMapFilePath.
+                helper.Save(iaDeviceMapFileName, iaDs);
+            }
         }
 
         /// <summary>
@@ -349,40 +362,43 @@ namespace ZALRARIA
                     XmlSerializerHelper<IASerializeDeviceMap>();
                 // The list built from Devices is thrown away at once, and only the file content is
                 // used.
-                IASerializeDeviceMap iaDs = new IASerializeDeviceMap(Devices);
-                iaDs = helper.Read(iaDeviceMapFileName);
-                
-                // The saved map fully replaces Devices, so ports that were detected earlier are
-                // lost until DetectPorts runs again.
-                iaDs.readSavedMap(ref Devices);//load serial port first
-
-                if (Devices.Count > 0)
+                lock (devicesLock)
                 {
-                    deviceMapLoaded = true;
-                    foreach (IADevice dev in Devices.Values)
+                    IASerializeDeviceMap iaDs = new IASerializeDeviceMap(Devices);
+                    iaDs = helper.Read(iaDeviceMapFileName);
+                
+                    // The saved map fully replaces Devices, so ports that were detected earlier are
+                    // lost until DetectPorts runs again.
+                    iaDs.readSavedMap(ref Devices);//load serial port first
+
+                    if (Devices.Count > 0)
                     {
-                        dev.IADeviceInit(dev.Name);
-                        devName = dev.Address==null?"":dev.Address;
-                        // A device whose Address names a COM port is linked to the COM port entry
-                        // of that name and shares its m_comm, so both use one open port.
-                        if (devName.IndexOf("COM") >= 0 && dev.Name.IndexOf("COM") < 0) //find matching com port
+                        deviceMapLoaded = true;
+                        foreach (IADevice dev in Devices.Values)
                         {
-                            foreach (IADevice dev2 in Devices.Values)
+                            dev.IADeviceInit(dev.Name);
+                            devName = dev.Address==null?"":dev.Address;
+                            // A device whose Address names a COM port is linked to the COM port entry
+                            // of that name and shares its m_comm, so both use one open port.
+                            if (devName.IndexOf("COM") >= 0 && dev.Name.IndexOf("COM") < 0) //find matching com port
                             {
-                                if (devName == dev2.Name)
+                                foreach (IADevice dev2 in Devices.Values)
                                 {
-                                    dev.ComDevice = dev2;
-                                    dev.m_comm = dev2.m_comm; //the port to use
-                                    if (!dev2.AttachedDevices.Contains(dev)) //add to com port list
+                                    if (devName == dev2.Name)
                                     {
-                                        dev2.AttachedDevices.Add(dev);
+                                        dev.ComDevice = dev2;
+                                        dev.m_comm = dev2.m_comm; //the port to use
+                                        if (!dev2.AttachedDevices.Contains(dev)) //add to com port list
+                                        {
+                                            dev2.AttachedDevices.Add(dev);
+                                        }
+                                        break;
                                     }
-                                    break;
                                 }
                             }
                         }
+                        checkResponsiveDevices();
                     }
-                    checkResponsiveDevices();
                 }
             }
             catch (Exception)
@@ -402,9 +418,12 @@ namespace ZALRARIA
         /// <returns></returns>
         public Collection.IEnumerator GetEnumerator()
         {
-            // The enumerator is this object, so nested or parallel enumerations share one
-            // position.
-            return this;
+            // Each enumeration runs over its own copy of the list, so nested or parallel
+            // enumerations do not share a position.
+            lock (devicesLock)
+            {
+                return Devices.Values.ToList().GetEnumerator();
+            }
         }
 
         /// <summary>
@@ -427,7 +446,7 @@ namespace ZALRARIA
         /// </summary>
         public void Reset()
         {
-            position = 0;
+            position = -1;
         }
         
         /// <summary>
@@ -437,12 +456,15 @@ namespace ZALRARIA
         {
             get
             {
-                // Before MoveNext, position is -1, and the first device is returned in that case.
-                if (position == -1 && Devices.Count > 0)
+                lock (devicesLock)
                 {
-                    return Devices.Values.ElementAt(0);
+                    // Before MoveNext, position is -1, and the first device is returned in that case.
+                    if (position == -1 && Devices.Count > 0)
+                    {
+                        return Devices.Values.ElementAt(0);
+                    }
+                    return Devices.Values.ElementAt(position);
                 }
-                return Devices.Values.ElementAt(position);
             }
         }
 
@@ -484,7 +506,12 @@ namespace ZALRARIA
             if (autoMaxAddresses > 0)
             {
                 // The scan adds the modules it finds to Devices, so it runs over a copy.
-                foreach (IADevice dev in Devices.Values.ToList())
+                List<IADevice> ports;
+                lock (devicesLock)
+                {
+                    ports = Devices.Values.ToList();
+                }
+                foreach (IADevice dev in ports)
                 {
                     if (dev.IsComPort || dev.Interface == IADevice.DeviceTypes.Ethernet)
                     {
@@ -527,7 +554,7 @@ namespace ZALRARIA
                         // This relies on port captions ending with "(COMn)". For "USB Serial Port
                         // (COM3)" the name becomes "COM3", because the closing parenthesis is cut
                         // off.
-                        deviceName = queryObj["Caption"].ToString();
+                        deviceName = Convert.ToString(queryObj["Caption"]);
                         if (deviceName.Contains("(COM"))
                         {
                             int idx = deviceName.IndexOf("COM");
@@ -556,7 +583,10 @@ namespace ZALRARIA
                                 // A port is listed only if it opens.
                                 if (comPort.OpenCommunicationPort() == IAError.IA_OK)
                                 {
-                                    Devices.Add(comPort.m_UniqueID, comPort);
+                                    lock (devicesLock)
+                                    {
+                                        Devices.Add(comPort.m_UniqueID, comPort);
+                                    }
                                     numPorts++;
                                 }
                             }
@@ -572,11 +602,14 @@ namespace ZALRARIA
             }
             System.Threading.Thread.Sleep(300);
             // This retries ports that exist but are closed, such as those restored from the map.
-            foreach (IADevice ports in Devices.Values)//port opening orginall was in 1st try so this is redundant
+            lock (devicesLock)
             {
-                if (ports.IsComPort && ports.IsCommOpen == false)
+                foreach (IADevice ports in Devices.Values)//port opening orginall was in 1st try so this is redundant
                 {
-                    ports.OpenCommunicationPort();
+                    if (ports.IsComPort && ports.IsCommOpen == false)
+                    {
+                        ports.OpenCommunicationPort();
+                    }
                 }
             }
 
@@ -603,7 +636,10 @@ namespace ZALRARIA
             IADevice COMDevice;
             for (int i = 0; i < Devices.Count; i++)
             {
-                COMDevice = Devices.Values.ElementAt(i);
+                lock (devicesLock)
+                {
+                    COMDevice = Devices.Values.ElementAt(i);
+                }
                 // Ports being scanned by a background detection are skipped so their traffic is
                 // not mixed up.
                 if (COMDevice.Name.Contains("COM") && COMDevice.Interface == IADevice.DeviceTypes.USB && !COMDevice.isCOMLocked)
@@ -640,7 +676,10 @@ namespace ZALRARIA
 
                                 //Create new device with this unique id. Use port to Com Port
                                 IADevice usbDevice = new IADevice(uID);
-                                usbDevice.Address = Devices.Values.ElementAt(i).Name;
+                                lock (devicesLock)
+                                {
+                                    usbDevice.Address = Devices.Values.ElementAt(i).Name;
+                                }
                                 usbDevice.Port = usbDevice.Address;
                                 // respIndex is the address that answered, because the loop breaks
                                 // before incrementing.
@@ -657,9 +696,12 @@ namespace ZALRARIA
                                 usbDevice.SerialCfg.Name = COMDevice.Name;
                                 usbDevice.ComDevice = COMDevice;
                                 usbDevice.m_comm = COMDevice.m_comm;
-                                if (!Devices.ContainsKey(usbDevice.m_UniqueID))
+                                lock (devicesLock)
                                 {
-                                    Devices.Add(usbDevice.m_UniqueID, usbDevice);
+                                    if (!Devices.ContainsKey(usbDevice.m_UniqueID))
+                                    {
+                                        Devices.Add(usbDevice.m_UniqueID, usbDevice);
+                                    }
                                 }
                                 if (!COMDevice.AttachedDevices.Contains(usbDevice))
                                 {
@@ -693,11 +735,14 @@ namespace ZALRARIA
         private IAError checkResponsiveDevices()
         {
             IAError iaErr = IAError.IA_OK;
-            foreach (IADevice dev in Devices.Values)
+            lock (devicesLock)
             {
-                if (!dev.CheckResponsive())
+                foreach (IADevice dev in Devices.Values)
                 {
-                    iaErr = IAError.IA_ERROR_FAILED_DEVICE_NOT_RESPONDING;
+                    if (!dev.CheckResponsive())
+                    {
+                        iaErr = IAError.IA_ERROR_FAILED_DEVICE_NOT_RESPONDING;
+                    }
                 }
             }
             return iaErr;
@@ -752,48 +797,78 @@ namespace ZALRARIA
             int i;
             bool DeviceManagerFirst = true;
 
-            switch (devFamily.ToUpper())
+            lock (devicesLock)
             {
-                case "TCP":  // Remove Only TCP devices
-                    do
-                    {
-                        done = false;
-                        // Each removal changes the collection, so the scan restarts from the start
-                        // after every hit until a pass removes nothing.
-                        for (i = 0; i < Devices.Count; i++)
+                switch (devFamily.ToUpper())
+                {
+                    case "TCP":  // Remove Only TCP devices
+                        do
                         {
-                            if (Devices.Values.ElementAt(i).Interface == IADevice.DeviceTypes.Ethernet)
+                            done = false;
+                            // Each removal changes the collection, so the scan restarts from the start
+                            // after every hit until a pass removes nothing.
+                            for (i = 0; i < Devices.Count; i++)
                             {
-                                // This removes by UniqueID, which must equal the dictionary key
-                                // for the entry to go.
-                                Devices.Remove(Devices.Values.ElementAt(i).UniqueID);
-                                done = true;
-                                break;
-                            }
-                        }
-                    } while (done);
-                    break;
-                case "USB":
-                    do
-                    {
-                        done = false;
-                        for (i = 0; i < Devices.Count; i++)
-                        {
-                            // The first phase removes USB entries that are not COM ports; the
-                            // second phase then removes all USB entries, including the COM ports
-                            // themselves.
-                            if (DeviceManagerFirst) //device manager must go 1st if it exists then USB second or things go wrong.
-                            {
-                                if (Devices.Values.ElementAt(i).Name.IndexOf("COM") < 0 && Devices.Values.ElementAt(i).Interface == IADevice.DeviceTypes.USB)//remove raw usb ports, but not ports on attached com ports
+                                if (Devices.Values.ElementAt(i).Interface == IADevice.DeviceTypes.Ethernet)
                                 {
+                                    // This removes by UniqueID, which must equal the dictionary key
+                                    // for the entry to go.
                                     Devices.Remove(Devices.Values.ElementAt(i).UniqueID);
                                     done = true;
                                     break;
                                 }
                             }
-                            else
+                        } while (done);
+                        break;
+                    case "USB":
+                        do
+                        {
+                            done = false;
+                            for (i = 0; i < Devices.Count; i++)
                             {
-                                if (Devices.Values.ElementAt(i).Interface == IADevice.DeviceTypes.USB)
+                                // The first phase removes USB entries that are not COM ports; the
+                                // second phase then removes all USB entries, including the COM ports
+                                // themselves.
+                                if (DeviceManagerFirst) //device manager must go 1st if it exists then USB second or things go wrong.
+                                {
+                                    if (Devices.Values.ElementAt(i).Name.IndexOf("COM") < 0 && Devices.Values.ElementAt(i).Interface == IADevice.DeviceTypes.USB)//remove raw usb ports, but not ports on attached com ports
+                                    {
+                                        Devices.Remove(Devices.Values.ElementAt(i).UniqueID);
+                                        done = true;
+                                        break;
+                                    }
+                                }
+                                else
+                                {
+                                    if (Devices.Values.ElementAt(i).Interface == IADevice.DeviceTypes.USB)
+                                    {
+                                        Devices.Values.ElementAt(i).ComDevice = null;
+                                        Devices.Remove(Devices.Values.ElementAt(i).UniqueID);
+                                        done = true;
+                                        break;
+                                    }
+                                }
+                            }
+                            // When the first phase finds nothing more, one extra pass is forced so the
+                            // second phase runs.
+                            if (!done) //done might end ups as false so have to repeat a dual pass of the loop to clear all USB devices
+                            {
+                                if (DeviceManagerFirst)
+                                {
+                                    DeviceManagerFirst = false;
+                                    done = true;
+                                }
+                            }
+                        
+                        } while (done);
+                        break;
+                    case "SERIAL": // Remove Only SERIAL devices
+                        do
+                        {
+                            done = false;
+                            for (i = 0; i < Devices.Count; i++)
+                            {
+                                if (Devices.Values.ElementAt(i).Interface == IADevice.DeviceTypes.Serial)
                                 {
                                     Devices.Values.ElementAt(i).ComDevice = null;
                                     Devices.Remove(Devices.Values.ElementAt(i).UniqueID);
@@ -801,36 +876,9 @@ namespace ZALRARIA
                                     break;
                                 }
                             }
-                        }
-                        // When the first phase finds nothing more, one extra pass is forced so the
-                        // second phase runs.
-                        if (!done) //done might end ups as false so have to repeat a dual pass of the loop to clear all USB devices
-                        {
-                            if (DeviceManagerFirst)
-                            {
-                                DeviceManagerFirst = false;
-                                done = true;
-                            }
-                        }
-                        
-                    } while (done);
-                    break;
-                case "SERIAL": // Remove Only SERIAL devices
-                    do
-                    {
-                        done = false;
-                        for (i = 0; i < Devices.Count; i++)
-                        {
-                            if (Devices.Values.ElementAt(i).Interface == IADevice.DeviceTypes.Serial)
-                            {
-                                Devices.Values.ElementAt(i).ComDevice = null;
-                                Devices.Remove(Devices.Values.ElementAt(i).UniqueID);
-                                done = true;
-                                break;
-                            }
-                        }
-                    } while (done);
-                    break;
+                        } while (done);
+                        break;
+                }
             }
         }
         
@@ -856,12 +904,15 @@ namespace ZALRARIA
                 using (NBFinder range = new NBFinder())
                 {
 
+                    lastCount = 0;
                     range.Start();
                     do
                     {
-                        // lastCount is an instance field kept between calls, so a later detection
-                        // skips finder records up to the previous count.
-                        for (int i = lastCount; i < range.FoundConfigRecords.Count(); i++)
+                        // lastCount is the number of finder records already probed in this
+                        // detection. Records that arrive during the probes are taken on the next
+                        // pass.
+                        int foundCount = range.FoundConfigRecords.Count();
+                        for (int i = lastCount; i < foundCount; i++)
                         {
                             IP = range.FoundConfigRecords[i].DefaultIpAddress.ToString();
                             // Addresses 0..254 are probed one at a time, and each probe opens a
@@ -885,16 +936,19 @@ namespace ZALRARIA
                                 TcpDevice.SerialAddress = address;
                                 TcpDevice.Interface = IADevice.DeviceTypes.Ethernet;
                                 TcpDevice.m_UniqueID = TcpDevice.Address + "_" + TcpDevice.SerialAddress + "_" + TcpDevice.Name;
-                                if (!Devices.ContainsKey(TcpDevice.m_UniqueID))
+                                lock (devicesLock)
                                 {
-                                    Devices.Add(TcpDevice.m_UniqueID, TcpDevice);
+                                    if (!Devices.ContainsKey(TcpDevice.m_UniqueID))
+                                    {
+                                        Devices.Add(TcpDevice.m_UniqueID, TcpDevice);
+                                    }
                                 }
                                 complete++;
                             }
 
                         }
 
-                        lastCount = range.FoundConfigRecords.Count();
+                        lastCount = foundCount;
 
                         // Add some sleep after each iteration
                         Thread.Sleep(500);
@@ -931,11 +985,14 @@ namespace ZALRARIA
             IAError iaErr;
             iaErr = IAError.IA_OK;
             // An unknown port name returns IA_OK without doing anything.
-            if (!Devices.ContainsKey(portName))
+            lock (devicesLock)
             {
-                return iaErr;
+                if (!Devices.ContainsKey(portName))
+                {
+                    return iaErr;
+                }
+                iaErr = DetectAttachedDevices(Devices[portName], rangeFrom, rangeTo);
             }
-            iaErr = DetectAttachedDevices(Devices[portName], rangeFrom, rangeTo);
             return iaErr;
         }
 
@@ -986,15 +1043,21 @@ namespace ZALRARIA
         /// <returns>IADeviceInit() method return code.</returns>
         public IAError DetectAttachedDevicesStop()
         {
-            foreach (IADevice iadev in Devices.Values)
+            lock (devicesLock)
             {
-                //stop all threads
-                if (iadev.IsComPort && iadev.COMThread != null && iadev.COMThread.IsBusy || iadev.Interface == IADevice.DeviceTypes.Ethernet && iadev.COMThread != null && iadev.COMThread.IsBusy)
+                foreach (IADevice iadev in Devices.Values)
                 {
-                    iadev.COMThread.CancelAsync();
+                    //stop all threads
+                    if (iadev.IsComPort && iadev.COMThread != null && iadev.COMThread.IsBusy || iadev.Interface == IADevice.DeviceTypes.Ethernet && iadev.COMThread != null && iadev.COMThread.IsBusy)
+                    {
+                        iadev.COMThread.CancelAsync();
+                    }
+                    else
+                    {
+                        // A running worker releases the lock itself once it has stopped.
+                        iadev.isCOMLocked = false;
+                    }
                 }
-                // The lock is released at once, before the cancelled worker has actually stopped.
-                iadev.isCOMLocked = false;
             }
             return IAError.IA_OK;
         }
@@ -1007,10 +1070,18 @@ namespace ZALRARIA
         private void COMThread_DoWork(object sender, DoWorkEventArgs e)
         {
             var arg = e.Argument as IADevice;
-            detectAttached(arg);
-            if ((e.Argument as IADevice).COMThread.CancellationPending)
+            try
             {
-                e.Cancel = true;
+                detectAttached(arg);
+                if ((e.Argument as IADevice).COMThread.CancellationPending)
+                {
+                    e.Cancel = true;
+                }
+            }
+            finally
+            {
+                // The device is free again however the scan ended: done, cancelled or failed.
+                arg.isCOMLocked = false;
             }
         }
 
@@ -1036,8 +1107,9 @@ namespace ZALRARIA
         {
             if (DevicesDetected != null)//stops nullref exception in calling funtion
             {
-                // This reports true even when the scan was cancelled.
-                DevicesDetected(true);
+                // This reports false when the scan failed, and true otherwise, even when the scan
+                // was cancelled.
+                DevicesDetected(e.Error == null);
             }
         }
 
@@ -1061,13 +1133,13 @@ namespace ZALRARIA
                     // On cancel, the method returns with isCOMLocked unchanged.
                     return;
                 }
-                // Progress is reported every fifth address. The percentage is not offset by
-                // rangeFrom, so for example 10..20 at address 15 reports 150.
+                // Progress is reported every fifth address, as the share of the range done, so
+                // for example 10..20 at address 15 reports 50.
                 if (caraAddress % 5 == 0)
                 {
                     //possible divide by 0 exception, guard code
                     float range;
-                    float position = caraAddress;
+                    float position = caraAddress - iadev.rangeFrom;
 
                     range = iadev.rangeTo - iadev.rangeFrom;
 
@@ -1106,14 +1178,17 @@ namespace ZALRARIA
                         serialDevice.m_UniqueID = serialDevice.Address + "_" + serialDevice.SerialAddress + "_" + serialDevice.Name;
 
                         //Update Device List
-                        if (!Devices.ContainsKey(serialDevice.m_UniqueID))
+                        // Devices is changed from the worker thread, so under the lock.
+                        lock (devicesLock)
                         {
-                            // Devices is changed from the worker thread without locking.
-                            Devices.Add(serialDevice.m_UniqueID, serialDevice);
-
-                            if (DevicesDetected != null)
+                            if (!Devices.ContainsKey(serialDevice.m_UniqueID))
                             {
-                                DevicesDetected(true);
+                                Devices.Add(serialDevice.m_UniqueID, serialDevice);
+
+                                if (DevicesDetected != null)
+                                {
+                                    DevicesDetected(true);
+                                }
                             }
                         }
                     }
@@ -1136,8 +1211,8 @@ namespace ZALRARIA
             string szCom = "";
             string uID = "";
             IAError iaErr = IAError.IA_OK;
-            // COM ports and Ethernet devices are scanned; for anything else the method just
-            // clears the lock and returns IA_OK.
+            // COM ports and Ethernet devices are scanned; for anything else, or while another
+            // scan holds the device, the method returns IA_OK.
             if ((iadev.IsComPort || iadev.Interface == IADevice.DeviceTypes.Ethernet) && !iadev.isCOMLocked)
             {
                 iadev.isCOMLocked = true;
@@ -1173,17 +1248,18 @@ namespace ZALRARIA
                             serialDevice.m_UniqueID = serialDevice.Address + "_" + serialDevice.SerialAddress + "_" + serialDevice.Name;
 
                             //Update Device List
-                            if (!Devices.ContainsKey(serialDevice.m_UniqueID))
+                            lock (devicesLock)
                             {
-                                Devices.Add(serialDevice.m_UniqueID, serialDevice);
+                                if (!Devices.ContainsKey(serialDevice.m_UniqueID))
+                                {
+                                    Devices.Add(serialDevice.m_UniqueID, serialDevice);
+                                }
                             }
                         }
                     }
                 }
+                iadev.isCOMLocked = false;
             }
-            // The lock is cleared even when another scan held it, which ends that scan's
-            // exclusivity.
-            iadev.isCOMLocked = false;
             return iaErr;
         }
         #endregion

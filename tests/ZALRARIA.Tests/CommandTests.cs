@@ -17,7 +17,7 @@ namespace ZALRARIA.Tests
         }
 
         [Fact]
-        public void RawCommandsReachTheModuleAndAnUnlistedIdTimesOut()
+        public void RawCommandsReachTheModuleAndASilentOneTimesOut()
         {
             IADevices devices = new IADevices();
             IADevice unit = SimulatorFixture.EthernetUnit(devices);
@@ -28,8 +28,9 @@ namespace ZALRARIA.Tests
             Assert.Equal("_3116", response.TrimEnd('\r'));
             Assert.Equal(IAError.IA_OK, devices.SendReceive("COM5_00_IA_1622", "?000", ref response));
             Assert.Equal("_1622", response);
+            Assert.Equal(IAError.IA_ERROR_DEVICE_TIMEOUT, devices.SendReceive("COM5_00_IA_1622", "?090", ref response));
             response = "";
-            Assert.Equal(IAError.IA_ERROR_DEVICE_TIMEOUT, devices.SendReceive("COM5_09_IA_1622", "?090", ref response));
+            Assert.Equal(IAError.IA_ERROR_DEVICE_UNIQUEID_NOT_LISTED, devices.SendReceive("COM5_09_IA_1622", "?090", ref response));
         }
 
         [Fact]

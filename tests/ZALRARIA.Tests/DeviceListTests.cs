@@ -55,8 +55,14 @@ namespace ZALRARIA.Tests
                 listed.Add(device);
             }
             Assert.Equal(devices.Devices.Values, listed);
-            // A second enumeration starts from the beginning again.
+            // A second enumeration starts from the beginning again, also after one that stopped
+            // early.
             Assert.Equal(listed.Count, devices.Cast<IADevice>().Count());
+            foreach (IADevice device in devices)
+            {
+                break;
+            }
+            Assert.Equal(listed, devices.Cast<IADevice>());
 
             Assert.Equal(IAError.IA_OK, devices.IARemoveDevice("COM5_00_IA_1622"));
             Assert.Null(devices.IAGetDeviceByUniqueID("COM5_00_IA_1622"));

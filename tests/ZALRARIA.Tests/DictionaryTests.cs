@@ -56,6 +56,9 @@ namespace ZALRARIA.Tests
             Assert.False(device.HasAnalogOutput || device.HasCounter);
             Assert.Equal(0f, device.getAIMinimum);
             Assert.Equal(5f, device.getAIMaximum);
+            IADevice named = new IADevice();
+            named.Name = "IA_3340";
+            Assert.Equal(2, named.getAIChannelCount);
 
             IAException unknown = Assert.Throws<IAException>(() => new IADevice("IA_9999"));
             Assert.Equal(IAError.IA_ERROR_DEVICE_DICTIONARY_INVALID, unknown.Code);

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Threading;
 using DeviceSimulator;
 using Xunit;
 
@@ -74,6 +75,20 @@ namespace ZALRARIA.Tests
             Assert.Equal(IAError.IA_OK, device.ReadDO(out bits));
             Assert.Equal(outputs, bits.Length);
             Assert.True(bits[1] && !bits[0]);
+
+            // A module that no longer answers makes reads and writes time out.
+            int address = module.Address;
+            try
+            {
+                module.Address = 0x0E;
+                Thread.Sleep(30);
+                Assert.Equal(IAError.IA_ERROR_DEVICE_TIMEOUT, device.ReadDI(out value));
+                Assert.Equal(IAError.IA_ERROR_DEVICE_TIMEOUT, device.WriteDO(0x1UL));
+            }
+            finally
+            {
+                module.Address = address;
+            }
         }
 
         [Fact]
