@@ -420,10 +420,7 @@ namespace ZALRARIA
         {
             // Each enumeration runs over its own copy of the list, so nested or parallel
             // enumerations do not share a position.
-            lock (devicesLock)
-            {
-                return Devices.Values.ToList().GetEnumerator();
-            }
+            return copyDevices().GetEnumerator();
         }
 
         /// <summary>
@@ -506,12 +503,7 @@ namespace ZALRARIA
             if (autoMaxAddresses > 0)
             {
                 // The scan adds the modules it finds to Devices, so it runs over a copy.
-                List<IADevice> ports;
-                lock (devicesLock)
-                {
-                    ports = Devices.Values.ToList();
-                }
-                foreach (IADevice dev in ports)
+                foreach (IADevice dev in copyDevices())
                 {
                     if (dev.IsComPort || dev.Interface == IADevice.DeviceTypes.Ethernet)
                     {
@@ -602,14 +594,11 @@ namespace ZALRARIA
             }
             System.Threading.Thread.Sleep(300);
             // This retries ports that exist but are closed, such as those restored from the map.
-            lock (devicesLock)
+            foreach (IADevice ports in copyDevices())//port opening orginall was in 1st try so this is redundant
             {
-                foreach (IADevice ports in Devices.Values)//port opening orginall was in 1st try so this is redundant
+                if (ports.IsComPort && ports.IsCommOpen == false)
                 {
-                    if (ports.IsComPort && ports.IsCommOpen == false)
-                    {
-                        ports.OpenCommunicationPort();
-                    }
+                    ports.OpenCommunicationPort();
                 }
             }
 
@@ -676,10 +665,7 @@ namespace ZALRARIA
 
                                 //Create new device with this unique id. Use port to Com Port
                                 IADevice usbDevice = new IADevice(uID);
-                                lock (devicesLock)
-                                {
-                                    usbDevice.Address = Devices.Values.ElementAt(i).Name;
-                                }
+                                usbDevice.Address = COMDevice.Name;
                                 usbDevice.Port = usbDevice.Address;
                                 // respIndex is the address that answered, because the loop breaks
                                 // before incrementing.
@@ -735,17 +721,26 @@ namespace ZALRARIA
         private IAError checkResponsiveDevices()
         {
             IAError iaErr = IAError.IA_OK;
-            lock (devicesLock)
+            foreach (IADevice dev in copyDevices())
             {
-                foreach (IADevice dev in Devices.Values)
+                if (!dev.CheckResponsive())
                 {
-                    if (!dev.CheckResponsive())
-                    {
-                        iaErr = IAError.IA_ERROR_FAILED_DEVICE_NOT_RESPONDING;
-                    }
+                    iaErr = IAError.IA_ERROR_FAILED_DEVICE_NOT_RESPONDING;
                 }
             }
             return iaErr;
+        }
+
+        /// <summary>
+        /// A copy of the device list, taken under the lock, to run over while scans add to Devices
+        /// </summary>
+        /// <returns>The devices in list order</returns>
+        private List<IADevice> copyDevices()
+        {
+            lock (devicesLock)
+            {
+                return Devices.Values.ToList();
+            }
         }
 
 
@@ -1043,20 +1038,17 @@ namespace ZALRARIA
         /// <returns>IADeviceInit() method return code.</returns>
         public IAError DetectAttachedDevicesStop()
         {
-            lock (devicesLock)
+            foreach (IADevice iadev in copyDevices())
             {
-                foreach (IADevice iadev in Devices.Values)
+                //stop all threads
+                if (iadev.IsComPort && iadev.COMThread != null && iadev.COMThread.IsBusy || iadev.Interface == IADevice.DeviceTypes.Ethernet && iadev.COMThread != null && iadev.COMThread.IsBusy)
                 {
-                    //stop all threads
-                    if (iadev.IsComPort && iadev.COMThread != null && iadev.COMThread.IsBusy || iadev.Interface == IADevice.DeviceTypes.Ethernet && iadev.COMThread != null && iadev.COMThread.IsBusy)
-                    {
-                        iadev.COMThread.CancelAsync();
-                    }
-                    else
-                    {
-                        // A running worker releases the lock itself once it has stopped.
-                        iadev.isCOMLocked = false;
-                    }
+                    iadev.COMThread.CancelAsync();
+                }
+                else
+                {
+                    // A running worker releases the lock itself once it has stopped.
+                    iadev.isCOMLocked = false;
                 }
             }
             return IAError.IA_OK;
