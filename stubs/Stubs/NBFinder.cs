@@ -66,16 +66,19 @@ namespace Syncor.NetBurnerFinder
 
         private void Receive(object state)
         {
-            UdpClient client = (UdpClient)state;
+            // The socket is read directly: UdpClient.Receive can meet the client half closed by
+            // Stop and throw NullReferenceException, where a closed socket throws the two below.
+            Socket socket = ((UdpClient)state).Client;
+            byte[] buffer = new byte[1024];
             try
             {
                 while (true)
                 {
-                    IPEndPoint sender = new IPEndPoint(IPAddress.Any, 0);
-                    client.Receive(ref sender);
+                    EndPoint sender = new IPEndPoint(IPAddress.Any, 0);
+                    socket.ReceiveFrom(buffer, ref sender);
                     lock (m_records)
                     {
-                        m_records.Add(new ConfigRecord(sender.Address));
+                        m_records.Add(new ConfigRecord(((IPEndPoint)sender).Address));
                     }
                 }
             }
