@@ -56,10 +56,10 @@ namespace ZALRARIA
             m_Name = deviceName;
             ComDevice = null;
 
-            // commincationLock is static and shared by every instance. It must be created once and
+            // communicationLock is static and shared by every instance. It must be created once and
             // never replaced, or instances stop seeing each other's locks.
-            if( commincationLock == null )
-                commincationLock = new List<string>();
+            if( communicationLock == null )
+                communicationLock = new List<string>();
 
             AttachedDevices = new List<IADevice>();
 
@@ -181,7 +181,7 @@ namespace ZALRARIA
         /// second caller gets IA_ERROR_DEVICE_BUSY at once instead of waiting. The check and the Add
         /// are made under a lock on the list, so that they are atomic across threads.
         /// </summary>
-        private static List<string> commincationLock;
+        private static List<string> communicationLock;
 
 
 
@@ -568,14 +568,14 @@ namespace ZALRARIA
             get { return m_SerialAddress; }
             set
             {
-                int value2 = 0;
-                if (int.TryParse(value, System.Globalization.NumberStyles.HexNumber, CultureInfo.CurrentCulture, out value2))
+                int iAddress = 0;
+                if (int.TryParse(value, System.Globalization.NumberStyles.HexNumber, CultureInfo.CurrentCulture, out iAddress))
                 {
                     if (value.Length == 2)
                     {
-                        if (value2 > 255)
+                        if (iAddress > 255)
                             m_SerialAddress = "FF";
-                        else if (value2 < 0)
+                        else if (iAddress < 0)
                             m_SerialAddress = "00";
                         else
                             m_SerialAddress = value;
@@ -694,21 +694,21 @@ namespace ZALRARIA
                         break;
 
                     // Check for concurrent access to serial port!!!!!!!
-                    lock (commincationLock)
+                    lock (communicationLock)
                     {
-                        if (commincationLock.Contains(baseCommPort))
+                        if (communicationLock.Contains(baseCommPort))
                         {
                             err = IAError.IA_ERROR_DEVICE_BUSY;
                             break;
                         }
                         // The Remove must follow the transfer on every path. sendReceiveSerial
                         // catches its own exceptions, so this Remove is reached.
-                        commincationLock.Add(baseCommPort);
+                        communicationLock.Add(baseCommPort);
                     }
                     err = sendReceiveSerial(sOut, Timeout, out response);
-                    lock (commincationLock)
+                    lock (communicationLock)
                     {
-                        commincationLock.Remove(baseCommPort);
+                        communicationLock.Remove(baseCommPort);
                     }
 
                     break;
@@ -771,19 +771,19 @@ namespace ZALRARIA
                                 baseCommPort = "XXX";
 
 
-                            lock (commincationLock)
+                            lock (communicationLock)
                             {
-                                if (commincationLock.Contains(baseCommPort))
+                                if (communicationLock.Contains(baseCommPort))
                                 {
                                     err = IAError.IA_ERROR_DEVICE_BUSY;
                                     break;
                                 }
-                                commincationLock.Add(baseCommPort);
+                                communicationLock.Add(baseCommPort);
                             }
                             err = sendReceiveSerial(fullCommand, Timeout, out response);
-                            lock (commincationLock)
+                            lock (communicationLock)
                             {
-                                commincationLock.Remove(baseCommPort);
+                                communicationLock.Remove(baseCommPort);
                             }
                             // No reply within the polls, or no open port, is a timeout, not a
                             // success.
@@ -961,10 +961,10 @@ namespace ZALRARIA
         }
          public IAError ReadDO(out BitArray DOarray)
         {
-            UInt64 DIval = 0;
+            UInt64 DOval = 0;
             IAError err = IAError.IA_OK;
 
-            err = ReadDO (out DIval);
+            err = ReadDO(out DOval);
            
             DOarray = new BitArray(m_dictionaryObj.IAModes[m_Mode].DOChannelCount);
 
@@ -1653,15 +1653,15 @@ namespace ZALRARIA
             int tryCount = 0;
             response = "";
 
-            lock (commincationLock)
+            lock (communicationLock)
             {
-                if (commincationLock.Contains(ip))
+                if (communicationLock.Contains(ip))
                 {
                     err = IAError.IA_ERROR_DEVICE_BUSY;
                     return err;
                 }
 
-                commincationLock.Add(ip);
+                communicationLock.Add(ip);
             }
 
             do
@@ -1673,11 +1673,11 @@ namespace ZALRARIA
                     try
                     {
                         IAsyncResult result = client.BeginConnect(ip, 23, null, null);
-                        var success = result.AsyncWaitHandle;
+                        var waitHandle = result.AsyncWaitHandle;
 
                         try
                         {
-                            if (!result.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(1), false))
+                            if (!waitHandle.WaitOne(TimeSpan.FromSeconds(1), false))
                             {
                                 client.Close();
                                 err = IAError.IA_ERROR_TCP_DEVICE_CONNECT_TIMEOUT;
@@ -1737,7 +1737,7 @@ namespace ZALRARIA
                         }
                         finally
                         {
-                            success.Close();
+                            waitHandle.Close();
 
                         }
                     }
@@ -1753,9 +1753,9 @@ namespace ZALRARIA
                 }
             } while (tryCount < 5 && err != IAError.IA_OK);
 
-            lock (commincationLock)
+            lock (communicationLock)
             {
-                commincationLock.Remove(ip);
+                communicationLock.Remove(ip);
             }
             return err;
         }

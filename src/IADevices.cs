@@ -27,7 +27,7 @@ namespace ZALRARIA
         private int lastCount;
         private int numIterate;
         private bool deviceMapLoaded;
-        private string iaDeviceMapFilePath = "";
+        private string usersDataFolder = "";
         private int position = -1;
         private readonly object devicesLock = new object(); //held while Devices is read or changed
 
@@ -52,7 +52,7 @@ namespace ZALRARIA
             // "C:\ProgramData\IntelligentAppliance\" on Windows. The trailing separator matters
             // because the dictionary path from settings is appended to it directly.
             string sharedDataFolder = Path.Combine(systemLocalDataFolder, @"IntelligentAppliance") + Path.DirectorySeparatorChar;
-            iaDeviceMapFilePath = CheckDir(sharedDataFolder);
+            usersDataFolder = CheckDir(sharedDataFolder);
         }
         static string CheckDir(string dir)
         {
@@ -79,7 +79,7 @@ namespace ZALRARIA
             setUsersDataFolder();
 
 
-            IADictionary.IADictionaryInit(iaDeviceMapFilePath);
+            IADictionary.IADictionaryInit(usersDataFolder);
             DeviceDictionary = IADictionary.DeviceDictionary;
 
             try
@@ -310,7 +310,7 @@ namespace ZALRARIA
                 IASerializeDeviceMap iaDs = new IASerializeDeviceMap(Devices);
 
                 // The file name is relative, so it resolves against the current directory, not against
-                // iaDeviceMapFilePath.
+                // usersDataFolder.
                 helper.Save(iaDeviceMapFileName, iaDs);
             }
         }
@@ -539,9 +539,9 @@ namespace ZALRARIA
             try
             {
                 System.Threading.Thread.Sleep(100);
-                using (ManagementObjectSearcher ser1 = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_PnPEntity"))
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_PnPEntity"))
                 {
-                    foreach (ManagementObject queryObj in ser1.Get())
+                    foreach (ManagementObject queryObj in searcher.Get())
                     {
                         // This relies on port captions ending with "(COMn)". For "USB Serial Port
                         // (COM3)" the name becomes "COM3", because the closing parenthesis is cut
@@ -594,11 +594,11 @@ namespace ZALRARIA
             }
             System.Threading.Thread.Sleep(300);
             // This retries ports that exist but are closed, such as those restored from the map.
-            foreach (IADevice ports in copyDevices())//port opening orginall was in 1st try so this is redundant
+            foreach (IADevice port in copyDevices())//port opening orginall was in 1st try so this is redundant
             {
-                if (ports.IsComPort && ports.IsCommOpen == false)
+                if (port.IsComPort && port.IsCommOpen == false)
                 {
-                    ports.OpenCommunicationPort();
+                    port.OpenCommunicationPort();
                 }
             }
 
@@ -896,20 +896,20 @@ namespace ZALRARIA
                 // Every Ethernet device is dropped before the rescan, so devices that stay silent
                 // this time disappear from the list.
                 clearDevices("TCP"); //this is an issue if you want to detect new and use old like caching or detect without clearing only new or without ports.
-                using (NBFinder range = new NBFinder())
+                using (NBFinder finder = new NBFinder())
                 {
 
                     lastCount = 0;
-                    range.Start();
+                    finder.Start();
                     do
                     {
                         // lastCount is the number of finder records already probed in this
                         // detection. Records that arrive during the probes are taken on the next
                         // pass.
-                        int foundCount = range.FoundConfigRecords.Count();
+                        int foundCount = finder.FoundConfigRecords.Count();
                         for (int i = lastCount; i < foundCount; i++)
                         {
-                            IP = range.FoundConfigRecords[i].DefaultIpAddress.ToString();
+                            IP = finder.FoundConfigRecords[i].DefaultIpAddress.ToString();
                             // Addresses 0..254 are probed one at a time, and each probe opens a
                             // new telnet-port connection. The first one that answers is taken.
                             for (int iAddress = 0; iAddress < 255; iAddress++)
@@ -949,9 +949,9 @@ namespace ZALRARIA
                         Thread.Sleep(500);
 
                         numIterate++;
-                    } while (range.FoundConfigRecords.Count() > lastCount);
+                    } while (finder.FoundConfigRecords.Count() > lastCount);
 
-                    range.Stop();
+                    finder.Stop();
                 }
             }
             catch (IAException ex)
@@ -1116,9 +1116,9 @@ namespace ZALRARIA
             string uID = "";
             IAError iaErr;
             // rangeTo is inclusive; for example, 0..10 sends 11 queries.
-            for (int caraAddress = iadev.rangeFrom; caraAddress <= iadev.rangeTo; caraAddress++)
+            for (int iAddress = iadev.rangeFrom; iAddress <= iadev.rangeTo; iAddress++)
             {
-                szAddress = getAddressString(caraAddress);
+                szAddress = getAddressString(iAddress);
                 szCom = "?" + szAddress + "0\r";
                 if (iadev.COMThread.CancellationPending)//comm busy to spam port
                 {
@@ -1127,11 +1127,11 @@ namespace ZALRARIA
                 }
                 // Progress is reported every fifth address, as the share of the range done, so
                 // for example 10..20 at address 15 reports 50.
-                if (caraAddress % 5 == 0)
+                if (iAddress % 5 == 0)
                 {
                     //possible divide by 0 exception, guard code
                     float range;
-                    float position = caraAddress - iadev.rangeFrom;
+                    float position = iAddress - iadev.rangeFrom;
 
                     range = iadev.rangeTo - iadev.rangeFrom;
 
@@ -1208,9 +1208,9 @@ namespace ZALRARIA
             if ((iadev.IsComPort || iadev.Interface == IADevice.DeviceTypes.Ethernet) && !iadev.isCOMLocked)
             {
                 iadev.isCOMLocked = true;
-                for (int caraAddress = iadev.rangeFrom; caraAddress <= iadev.rangeTo; caraAddress++)
+                for (int iAddress = iadev.rangeFrom; iAddress <= iadev.rangeTo; iAddress++)
                 {
-                    szAddress = getAddressString(caraAddress);
+                    szAddress = getAddressString(iAddress);
                     szCom = "?" + szAddress + "0\r";
 
                     iaErr = iadev.SendReceive(szCom, ref uID);
