@@ -1150,9 +1150,9 @@ namespace ZALRARIA
                 // Float division by zero gives Infinity or NaN and does not throw. The decimal
                 // cast on the next line throws OverflowException, and the catch turns that into 0.
                 output = (min2 + (input - min1) * ((max2 - min2) / (max1 - min1)));
-                output = (float) Math.Round((decimal)(float)output, 3);
+                output = (float) Math.Round((decimal)output, 3);
             }
-            catch (System.Exception exc )
+            catch (System.Exception)
             {
                 output = 0;
             }
@@ -1168,7 +1168,7 @@ namespace ZALRARIA
         {
             IAMode mode = m_dictionaryObj.IAModes[m_Mode];
 
-            return LinearScale(value, (float)mode.RealRangeMin, (float)mode.RealRangeMax, (float)mode.RawRangeMin, (float)mode.RawRangeMax);
+            return LinearScale(value, mode.RealRangeMin, mode.RealRangeMax, mode.RawRangeMin, mode.RawRangeMax);
         }
 
         /// <summary>
@@ -1180,7 +1180,7 @@ namespace ZALRARIA
         {
             IAMode mode = m_dictionaryObj.IAModes[m_Mode];
 
-            return LinearScale(value, (float)mode.RawRangeMin, (float)mode.RawRangeMax, (float)mode.RealRangeMin, (float)mode.RealRangeMax);
+            return LinearScale(value, mode.RawRangeMin, mode.RawRangeMax, mode.RealRangeMin, mode.RealRangeMax);
         }
 
         /// <summary>
@@ -1191,9 +1191,9 @@ namespace ZALRARIA
         /// <returns></returns>
         private string getHex(float value, int bits)
         {
-            int iVal = (int)Math.Ceiling((double)value);
+            int iVal = (int)Math.Ceiling(value);
             int len = bits / 4;
-            string pre = string.Format("{0:X" + len + "}", (object)iVal);
+            string pre = string.Format("{0:X" + len + "}", iVal);
             if (pre.Length > len)
             {
                 pre = pre.Substring(0, len);
@@ -1223,7 +1223,7 @@ namespace ZALRARIA
             float rw = scaleToRaw(analogValue);
             // The scaled raw value is rounded up. For example, 2047.5 is sent as 2048. A negative
             // result would not fit ulong and should not be passed here.
-            rawAOval = (ulong)Math.Ceiling((double)rw);
+            rawAOval = (ulong)Math.Ceiling(rw);
 
             err = performCommand(commandAO, ref s, CommandTypes.AO, channel);
             parseResponse(commandAO, s, responseAO);
@@ -1253,7 +1253,7 @@ namespace ZALRARIA
             parseResponse(commandAI, s, responseAI);
             // Converts rawAIval back to a real value. On a failed read this is the previous raw
             // value, scaled.
-            analogValue = scaleToReal((float)rawAIval);
+            analogValue = scaleToReal(rawAIval);
 
             return err;
         }
@@ -1692,7 +1692,7 @@ namespace ZALRARIA
 
                                 // A further CR is always appended after the command, which may
                                 // already end in one.
-                                snd = sOut + System.Convert.ToChar(13).ToString();
+                                snd = sOut + "\r";
 
                                 byte[] wrt = enc.GetBytes(snd);
                                 strm.Write(wrt, 0, wrt.Length);
@@ -1876,9 +1876,7 @@ namespace ZALRARIA
         /// <returns></returns>
         public string GetErrorMessage(IAError ec)
         {
-            string s = "";
-            s = GetDescription(ec);
-            return s;
+            return GetDescription(ec);
 
         }
 

@@ -215,7 +215,7 @@ namespace ZALRARIA
             ASCIIEncoding ascii = new ASCIIEncoding();
             // The query has the form "?" + two hex digits + "0" + CR. For example, address 10
             // gives "?0A0\r".
-            resp = "?" + String.Format("{0:X2}", iAddress) + "0" + Convert.ToChar(13).ToString();
+            resp = "?" + String.Format("{0:X2}", iAddress) + "0\r";
             Byte[] b = ascii.GetBytes(resp);
             ns.Write(b, 0, b.Length);
             // The code waits only 10 ms and reads once, so a slower reply counts as no device.
@@ -275,9 +275,7 @@ namespace ZALRARIA
         public string GetErrorMessage(IAError ec)
         {
             //IAError has extended descriptions in the form of attributes.
-            string Message = "";
-            Message = GetDescription(ec);
-            return Message;
+            return GetDescription(ec);
         }
 
         /// <summary>
@@ -360,12 +358,9 @@ namespace ZALRARIA
                 }
                 XmlSerializerHelper<IASerializeDeviceMap> helper = new
                     XmlSerializerHelper<IASerializeDeviceMap>();
-                // The list built from Devices is thrown away at once, and only the file content is
-                // used.
                 lock (devicesLock)
                 {
-                    IASerializeDeviceMap iaDs = new IASerializeDeviceMap(Devices);
-                    iaDs = helper.Read(iaDeviceMapFileName);
+                    IASerializeDeviceMap iaDs = helper.Read(iaDeviceMapFileName);
                 
                     // The saved map fully replaces Devices, so ports that were detected earlier are
                     // lost until DetectPorts runs again.
@@ -488,7 +483,7 @@ namespace ZALRARIA
             error = DetectTCPDevices();
             // Only IA_ERROR_UNKNOWN stops detection; other TCP errors fall through to the USB
             // scan.
-            if (error != IAError.IA_OK && error == IAError.IA_ERROR_UNKNOWN)
+            if (error == IAError.IA_ERROR_UNKNOWN)
             {
                 return error;
             }
@@ -614,7 +609,6 @@ namespace ZALRARIA
         public IAError DetectUSBDevices()
         {
             IAError iaErr = IAError.IA_OK;
-            string response = "";
             string uID = "";
             String resp = "";
             byte respIndex = 0;
@@ -649,19 +643,18 @@ namespace ZALRARIA
                             // first non-empty reply.
                             for (respIndex = 0; respIndex < 10; respIndex++) //try 10 times (reduced from 24)
                             {
-                                COMDevice.SendReceive("?" + String.Format("{0:X2}", respIndex) + "0" + Convert.ToChar(13).ToString(), ref resp);
+                                COMDevice.SendReceive("?" + String.Format("{0:X2}", respIndex) + "0\r", ref resp);
                                 if (resp != "")
                                 {
                                     break;
                                 }
                             }
                             
-                            response = resp;
                             // Replies must contain "_" and have at least 5 characters to count as
                             // a device identity.
-                            if (response.IndexOf("_") >= 0 && response.Length >= 5)//String contains "_" is not really enough to verify correct string
+                            if (resp.IndexOf("_") >= 0 && resp.Length >= 5)//String contains "_" is not really enough to verify correct string
                             {
-                                uID = "IA" + response.Replace("\n", "").Replace("\r", ""); //IA is standard in front of all IA devices
+                                uID = "IA" + resp.Replace("\n", "").Replace("\r", ""); //IA is standard in front of all IA devices
 
                                 //Create new device with this unique id. Use port to Com Port
                                 IADevice usbDevice = new IADevice(uID);
@@ -889,8 +882,7 @@ namespace ZALRARIA
             String IP = "";
             String uID = "";
             String address = "";
-            IAError iaErr;
-            iaErr = IAError.IA_OK;
+            IAError iaErr = IAError.IA_OK;
             try
             {
                 // Every Ethernet device is dropped before the rescan, so devices that stay silent
@@ -977,8 +969,7 @@ namespace ZALRARIA
         /// <returns></returns>
         public IAError DetectAttachedDevices(string portName, int rangeFrom, int rangeTo)
         {
-            IAError iaErr;
-            iaErr = IAError.IA_OK;
+            IAError iaErr = IAError.IA_OK;
             // An unknown port name returns IA_OK without doing anything.
             lock (devicesLock)
             {
@@ -1065,7 +1056,7 @@ namespace ZALRARIA
             try
             {
                 detectAttached(arg);
-                if ((e.Argument as IADevice).COMThread.CancellationPending)
+                if (arg.COMThread.CancellationPending)
                 {
                     e.Cancel = true;
                 }
