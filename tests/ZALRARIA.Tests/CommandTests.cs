@@ -4,7 +4,7 @@ using Xunit;
 namespace ZALRARIA.Tests
 {
     /// <summary>
-    /// Jobs 5, 6 and 7: raw commands, registers and addressing, liveness.
+    /// Raw commands, registers and addressing, liveness.
     /// </summary>
     [Collection("Simulator")]
     public class CommandTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace ZALRARIA.Tests
 {
     /// <summary>
-    /// Jobs 9 to 13: COM ports, Ethernet and USB discovery, bus scans.
+    /// COM ports, Ethernet and USB discovery, bus scans.
     /// </summary>
     [Collection("Simulator")]
     public class DetectionTests

@@ -6,7 +6,7 @@ using Xunit;
 namespace ZALRARIA.Tests
 {
     /// <summary>
-    /// Jobs 14 and 15: the device map and the device list.
+    /// The device map and the device list.
     /// </summary>
     [Collection("Simulator")]
     public class DeviceListTests

@@ -6,7 +6,7 @@ using Xunit;
 namespace ZALRARIA.Tests
 {
     /// <summary>
-    /// Jobs 3 and 4: digital and analog I/O against the simulated modules.
+    /// Digital and analog I/O against the simulated modules.
     /// </summary>
     [Collection("Simulator")]
     public class InputOutputTests
